@@ -1,0 +1,30 @@
+using Grasshopper;
+using Grasshopper.GUI.Canvas;
+using EndPoints.Common;
+using EndPoints.Menu;
+using Grasshopper.Kernel;
+
+namespace EndPoints.Preload
+{
+    public class PreLoad : GH_AssemblyPriority
+    {
+        public override GH_LoadingInstruction PriorityLoad()
+        {
+            Instances.ComponentServer.AddCategoryIcon("EndPoints", Properties.Resources.EndPoints);
+            Instances.ComponentServer.AddCategorySymbolName("EndPoints", 'E');
+            Instances.CanvasCreated += Instances_CanvasCreated;
+            return GH_LoadingInstruction.Proceed;
+        }
+
+        private void Instances_CanvasCreated(GH_Canvas canvas)
+        {
+            Instances.CanvasCreated -= Instances_CanvasCreated; // We need to unsubscribe our canvase creted event handler or it will run multiple times
+            var documentEditor = Instances.DocumentEditor;
+            if (documentEditor == null)
+            {
+                return;
+            }
+            documentEditor.MainMenuStrip.Items.Add(new EndPoints_Menu());
+        }
+    }
+}
