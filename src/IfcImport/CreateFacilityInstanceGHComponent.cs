@@ -88,7 +88,7 @@ namespace EndPoints.GHComponents
             pManager.AddTextParameter("FacilityNames", "FacilityNames", "Names of facilities which elements will be imported.", GH_ParamAccess.list); 
             pManager.AddCurveParameter("Boundaries", "Boundaries", "Boundaries (closed curves) inside ifc elements will be imported.", GH_ParamAccess.list);
             pManager.AddTextParameter("Layers", "Layers", "Layers names ifc elements in selected layers will be imported.", GH_ParamAccess.list);
-            pManager.AddCurveParameter("FacilityParts", "FacilityParts", "Facility part names ifc elements which are contained in that facility part will be  imported.", GH_ParamAccess.list);
+            pManager.AddTextParameter("FacilityParts", "FacilityParts", "Facility part names ifc elements which are contained in that facility part will be  imported.", GH_ParamAccess.list);
             Params.Input[1].Optional = true;
             Params.Input[2].Optional = true;
             Params.Input[3].Optional = true;
@@ -151,12 +151,14 @@ namespace EndPoints.GHComponents
             Messages.Clear();
             string ifcPath = string.Empty;
             List<string> facilityNames = new List<string>();
+            List<string> facilityPartNames = new List<string>();
             if (!DA.GetData(0, ref ifcPath))
             {
                 return;
             }
 
             DA.GetDataList(1, facilityNames);
+            DA.GetDataList(4, facilityPartNames);
 
             outElementNames = new GH_Structure<GH_String>();
             outElementDescription = new GH_Structure<GH_String>();
@@ -206,15 +208,15 @@ namespace EndPoints.GHComponents
 
                 if (outVersion.ToLower() == "ifc2x3")
                 {
-                    UnwrapIFC2x3(ifcStore, facilityNames);
+                    UnwrapIFC2x3(ifcStore, facilityNames, facilityPartNames);
                 }
                 else if (outVersion.ToLower() == "ifc4")
                 {
-                    UnwrapIFC4(ifcStore, facilityNames);
+                    UnwrapIFC4(ifcStore, facilityNames, facilityPartNames);
                 }
                 else if (outVersion.ToLower() == "ifc4x3")
                 {
-                    UnwrapIFC4x3(ifcStore, facilityNames);
+                    UnwrapIFC4x3(ifcStore, facilityNames, facilityPartNames);
                 }
                 else
                 {
@@ -311,7 +313,7 @@ namespace EndPoints.GHComponents
             id++;
         }
 
-        protected void UnwrapIFC2x3(IfcStore ifcStore, List<string> facilityNames)
+        protected void UnwrapIFC2x3(IfcStore ifcStore, List<string> facilityNames, List<string> facilityPartNames)
         {
             var facilities = Engine.IFCImport2x3.GetFacilities(ifcStore);
             int i = 0; //facility
@@ -326,7 +328,8 @@ namespace EndPoints.GHComponents
                     }
                 }
 
-                var elements = Engine.IFCImport2x3.GetFacilityElements(facility);
+                var elements = JoinFacilityPartElements(Engine.IFCImport2x3.GetFacilityElements(facility), Engine.IFCImport2x3.GetFacilityParts(facility),
+                    p => p.Name.HasValue ? (string)p.Name.Value : null, Engine.IFCImport2x3.GetFacilityPartElements, facilityPartNames);
                 int j = 0; //element
                 int k = 0; //assembly
                 while (elements.MoveNext())
@@ -723,7 +726,7 @@ namespace EndPoints.GHComponents
             }
         }
 
-        protected void UnwrapIFC4(IfcStore ifcStore, List<string> facilityNames)
+        protected void UnwrapIFC4(IfcStore ifcStore, List<string> facilityNames, List<string> facilityPartNames)
         {
             var facilities = Engine.IFCImport4.GetFacilities(ifcStore);
             int i = 0; //facility
@@ -738,7 +741,8 @@ namespace EndPoints.GHComponents
                     }
                 }
 
-                var elements = Engine.IFCImport4.GetFacilityElements(facility);
+                var elements = JoinFacilityPartElements(Engine.IFCImport4.GetFacilityElements(facility), Engine.IFCImport4.GetFacilityParts(facility),
+                    p => p.Name.HasValue ? (string)p.Name.Value : null, Engine.IFCImport4.GetFacilityPartElements, facilityPartNames);
                 int j = 0; //element
                 int k = 0; //assembly
                 while (elements.MoveNext())
@@ -1232,7 +1236,7 @@ namespace EndPoints.GHComponents
             }
         }
 
-        protected void UnwrapIFC4x3(IfcStore ifcStore, List<string> facilityNames)
+        protected void UnwrapIFC4x3(IfcStore ifcStore, List<string> facilityNames, List<string> facilityPartNames)
         {
             var facilities = Engine.IFCImport4x3.GetFacilities(ifcStore);
             int i = 0; //facility
@@ -1247,7 +1251,8 @@ namespace EndPoints.GHComponents
                     }
                 }
 
-                var elements = Engine.IFCImport4x3.GetFacilityElements(facility);
+                var elements = JoinFacilityPartElements(Engine.IFCImport4x3.GetFacilityElements(facility), Engine.IFCImport4x3.GetFacilityParts(facility),
+                    p => p.Name.HasValue ? (string)p.Name.Value : null, Engine.IFCImport4x3.GetFacilityPartElements, facilityPartNames);
                 int j = 0; //element
                 int k = 0; //assembly
                 while (elements.MoveNext())
@@ -1742,6 +1747,29 @@ namespace EndPoints.GHComponents
         }
 
         protected override System.Drawing.Bitmap Icon => null;
+
+        // The facility's own elements first, then the elements of its facility parts (those named in facilityPartNames, every part when none is named).
+        protected IEnumerator<TProduct> JoinFacilityPartElements<TPart, TProduct>(IEnumerator<TProduct> elements, IEnumerator<TPart> parts, Func<TPart, string> partName, Func<TPart, IEnumerator<TProduct>> partElements, List<string> facilityPartNames)
+        {
+            List<TProduct> joined = new List<TProduct>();
+            while (elements.MoveNext())
+            {
+                joined.Add(elements.Current);
+            }
+            while (parts.MoveNext())
+            {
+                if (facilityPartNames.Any() && !facilityPartNames.Contains(partName(parts.Current)))
+                {
+                    continue;
+                }
+                IEnumerator<TProduct> current = partElements(parts.Current);
+                while (current.MoveNext())
+                {
+                    joined.Add(current.Current);
+                }
+            }
+            return joined.GetEnumerator();
+        }
         protected List<GH_String> ConvertToGHString(IEnumerable<string> strings)
         {
             if (strings == null)

@@ -115,6 +115,39 @@ namespace EndPoints.Tests
             Assert.Empty(Texts(Run(text + "Other facility"), "f", "IFCElementsNames"));
         }
 
+        // A road with a column of its own, a slab and an assembly in part "Carriageway" and a wall in part
+        // "Hard shoulder" (IFC 2x3 and 4 make storeys of the parts): the facility's elements come first,
+        // then those of every part, or of the parts named in FacilityParts.
+        [Theory]
+        [InlineData("IFC 2x3")]
+        [InlineData("IFC 4")]
+        [InlineData("IFC 4.3")]
+        public void ImportFacilityReadsTheElementsOfFacilityParts(string schema)
+        {
+            string file = Path.Combine(TestSupport.TempFolder(), "parts.ifc");
+            Definition all = Run(string.Join("\n",
+                "a = IFCElementAssembly", "a.FacilityType = Road", "a.FacilityPartName = Carriageway", "a.FacilityPartType = Carriageway",
+                "a.ElementAssemblyName = Barrier B1", "a.Geometry = box 0 0 1 0.1 0.1 2", "a.ElementNames = Post P1", "a.IFCElementTypes = IfcMember",
+                "e = IFCExport", "e.Export = true", "e.FileName = parts", "e.Directory = " + Path.GetDirectoryName(file) + Path.DirectorySeparatorChar,
+                "e.IFCSchema = " + schema, "e.FacilityType = Road", "e.FacilityName = Road R1", "e.ElementAssembly <- a.ElementAssembly",
+                "e.FacilityPartsNames {0} = Carriageway", "e.FacilityPartsTypes {0} = Carriageway",
+                "e.FacilityPartsNames {1} = Hard shoulder", "e.FacilityPartsTypes {1} = Hard shoulder",
+                "e.Geometry {0} = box 0 0 0 10 4 0.3", "e.Geometry {1} = box 0 4 0 10 4.2 1", "e.Geometry {2} = box 20 0 0 20.5 0.5 5",
+                "e.ElementNames {0} = Slab S1", "e.ElementNames {1} = Wall W1", "e.ElementNames {2} = Column C1",
+                "e.IFCElementTypes {0} = IfcSlab", "e.IFCElementTypes {1} = IfcWall", "e.IFCElementTypes {2} = IfcColumn",
+                "f = IFCImportFacility", "f.PathToIFC = " + file));
+            Assert.Equal(new[] { "Column C1", "Slab S1", "Wall W1" }, Texts(all, "f", "IFCElementsNames"));
+            List<object> geometries = all.Output("f", "IFCElementsGeometries");
+            AssertBox(geometries[1], 0, 0, 0, 10, 4, 0.3);
+            AssertBox(geometries[2], 0, 4, 0, 10, 4.2, 1);
+            Assert.Equal(new[] { "Barrier B1" }, Texts(all, "f", "IFCAssembliesNames"));
+            AssertBox(all.Output("f", "IFCAssembliesPartsGeometries").Single(), 0, 0, 1, 0.1, 0.1, 2);
+
+            Definition named = Run("f = IFCImportFacility\nf.PathToIFC = " + file + "\nf.FacilityParts = Hard shoulder");
+            Assert.Equal(new[] { "Column C1", "Wall W1" }, Texts(named, "f", "IFCElementsNames"));
+            Assert.Empty(Texts(named, "f", "IFCAssembliesNames"));
+        }
+
         // The placed meshes of every product of a file by product name, through the schema's engine
         // (UnwrapGeometry on each representation, then GetPlacementTransformation).
         private static Dictionary<string, List<Mesh>> Placed(string file)
