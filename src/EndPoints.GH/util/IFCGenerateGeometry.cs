@@ -216,8 +216,9 @@ namespace EndPoints.Engine
                 List<Brep> voidsProfilesBrep = new List<Brep>();
                 foreach (var voidsProfile in voidsProfiles)
                 {
-                    voidsProfile.Transform(Transform.Translation(-extrudeDirection * depth));
-                    var voidBrep = Rhino.Geometry.Surface.CreateExtrusion(voidsProfile, 2 * depth * extrudeDirection).ToBrep();
+                    var voidProfileCopy = voidsProfile.DuplicateCurve();
+                    voidProfileCopy.Transform(Transform.Translation(-extrudeDirection * depth));
+                    var voidBrep = Rhino.Geometry.Surface.CreateExtrusion(voidProfileCopy, 3 * depth * extrudeDirection).ToBrep();
                     voidBrep = voidBrep.CapPlanarHoles(Tolerance);
                     if (voidBrep != null)
                     {
@@ -273,6 +274,8 @@ namespace EndPoints.Engine
                         brep = Brep.CreateFromSweep(rail, sectionProfile, false, Tolerance)[0];
                     }
                 }
+                if (brep == null)
+                    return null;
                 var meshes = Mesh.CreateFromBrep(brep, MeshingParameters.QualityRenderMesh);
                 Mesh mesh = new Mesh();
                 if (meshes == null)
@@ -287,8 +290,12 @@ namespace EndPoints.Engine
         {
             if (sectionProfile != null && sectionProfile.IsValid && axis.IsValid)
             {
-                var meshes = Mesh.CreateFromBrep(Brep.CreateFromRevSurface(RevSurface.Create(sectionProfile.ToNurbsCurve(), axis, 0, angle)
-                    , true, true).CapPlanarHoles(Tolerance), MeshingParameters.QualityRenderMesh);
+                var revBrep = Brep.CreateFromRevSurface(RevSurface.Create(sectionProfile.ToNurbsCurve(), axis, 0, angle)
+                    , true, true);
+                var cappedBrep = revBrep?.CapPlanarHoles(Tolerance) ?? revBrep;
+                if (cappedBrep == null)
+                    return null;
+                var meshes = Mesh.CreateFromBrep(cappedBrep, MeshingParameters.QualityRenderMesh);
                 Mesh mesh = new Mesh();
                 if (meshes == null)
                     return null;
