@@ -117,7 +117,7 @@ namespace EndPoints.Engine
             _Messages3D = new List<string>();
             if (_ProfileAligns.ContainsKey(profileName))
             {
-                if (!_is3DComputed[profileName])
+                if (!_is3DComputed[profileName] || definedStartStationing != null || definedEndStationing != null || flowStep > 0.0)
                 {
                     _MessagesVertical = new List<string>();
                     ProfileAlign profileAlign = _ProfileAligns[profileName];
@@ -180,7 +180,7 @@ namespace EndPoints.Engine
                                 Curve default3D = allCurves.DuplicateCurve();
                                 default3D.Transform(Transform.PlanarProjection(Plane.WorldXY));
 
-                                if (definedStartStationing != null || definedEndStationing != null)
+                                if (definedStartStationing != null || definedEndStationing != null || flowStep > 0.0)
                                 {
                                     _is3DComputed[profileName] = false;
                                 }
