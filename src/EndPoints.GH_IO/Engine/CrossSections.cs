@@ -357,7 +357,7 @@ namespace EndPoints.Engine
                     if (sectionCurves.ContainsKey(lengthOnAlignment))
                     {
                         Curve constructedCurve = Curve.CreateInterpolatedCurve(sectionPoints, 1);
-                        if (!constructedCurve.IsValid)
+                        if (constructedCurve == null || !constructedCurve.IsValid)
                         {
                             _Messages.Add($"{_AlignmentName} - Section curve {namesOfCurves[pointID]} at stationing {lengthOnAlignment} is invalid and was skipped.");
                         }
@@ -370,7 +370,7 @@ namespace EndPoints.Engine
                     else
                     {
                         Curve constructedCurve = Curve.CreateInterpolatedCurve(sectionPoints, 1);
-                        if (!constructedCurve.IsValid)
+                        if (constructedCurve == null || !constructedCurve.IsValid)
                         {
                             _Messages.Add($"{_AlignmentName} - Section curve {namesOfCurves[pointID]} at stationing {lengthOnAlignment} is invalid and was skipped.");
                         }
