@@ -220,7 +220,7 @@ namespace EndPoints.Engine
                                     {
                                         try
                                         {
-                                            color.Add(new GH_Colour(Color.FromArgb(Convert.ToInt32((surfaceStyleRendering.Transparency * 255)), Convert.ToInt32(surfaceStyleRendering.SurfaceColour.Red * 255), Convert.ToInt32(surfaceStyleRendering.SurfaceColour.Green * 255), Convert.ToInt32(surfaceStyleRendering.SurfaceColour.Blue * 255))));
+                                            color.Add(new GH_Colour(Color.FromArgb(Convert.ToInt32((1 - (double)(surfaceStyleRendering.Transparency ?? 0)) * 255), Convert.ToInt32(surfaceStyleRendering.SurfaceColour.Red * 255), Convert.ToInt32(surfaceStyleRendering.SurfaceColour.Green * 255), Convert.ToInt32(surfaceStyleRendering.SurfaceColour.Blue * 255))));
                                         }
                                         catch { }
                                     }
@@ -856,7 +856,11 @@ namespace EndPoints.Engine
                             {
                                 foreach (var iCurve in (profileDefinition as IfcArbitraryProfileDefWithVoids).InnerCurves)
                                 {
-                                    var innerCurve = (IfcIndexedPolyCurve)iCurve;
+                                    var innerCurve = iCurve as IfcIndexedPolyCurve;
+                                    if (innerCurve == null)
+                                    {
+                                        continue;
+                                    }
                                     var iSegments = innerCurve.Segments;
                                     var iPointList = innerCurve.Points;
 
@@ -943,7 +947,7 @@ namespace EndPoints.Engine
                         var rectPosXDim = (double)rectangleProfileDef.XDim;
                         var rectPosYDim = (double)rectangleProfileDef.YDim;
 
-                        var pl = new Plane(new Point3d(rectPosPoint.Item1, rectPosPoint.Item2, rectPosPoint.Item3), new Vector3d(rectPosRef.Item1, rectPosRef.Item2, rectPosRef.Item3), new Vector3d(rectPosRef.Item2, rectPosRef.Item1, rectPosRef.Item3));
+                        var pl = new Plane(new Point3d(rectPosPoint.Item1, rectPosPoint.Item2, rectPosPoint.Item3), new Vector3d(rectPosRef.Item1, rectPosRef.Item2, rectPosRef.Item3), new Vector3d(-rectPosRef.Item2, rectPosRef.Item1, rectPosRef.Item3));
                         var xInt = new Interval(-rectPosXDim / 2, rectPosXDim / 2);
                         var yInt = new Interval(-rectPosYDim / 2, rectPosYDim / 2);
 
@@ -957,7 +961,7 @@ namespace EndPoints.Engine
                         var cirPosRef = GetDirection(circleProfileDef.Position.RefDirection);
                         var cirPosRadius = (double)circleProfileDef.Radius;
 
-                        var pl = new Plane(new Point3d(cirPosPoint.Item1, cirPosPoint.Item2, cirPosPoint.Item3), new Vector3d(cirPosRef.Item1, cirPosRef.Item2, cirPosRef.Item3), new Vector3d(cirPosRef.Item2, cirPosRef.Item1, cirPosRef.Item3));
+                        var pl = new Plane(new Point3d(cirPosPoint.Item1, cirPosPoint.Item2, cirPosPoint.Item3), new Vector3d(cirPosRef.Item1, cirPosRef.Item2, cirPosRef.Item3), new Vector3d(-cirPosRef.Item2, cirPosRef.Item1, cirPosRef.Item3));
 
                         outerCurves.Add(new Circle(pl, cirPosRadius).ToNurbsCurve());
                     }
@@ -1455,7 +1459,7 @@ namespace EndPoints.Engine
                 {
                     var mag = (Math.Max((double)(double)trim1, (double)(double)trim2) - Math.Min((double)(double)trim1, (double)(double)trim2));
 
-                    return new Line(new Point3d(point.Item1, point.Item2, point.Item3), new Vector3d(locAx.Item1, locAx.Item2, locAx.Item3) * mag);
+                    return new Line(new Point3d(point.Item1, point.Item2, point.Item3) + new Vector3d(locAx.Item1, locAx.Item2, locAx.Item3) * Math.Min((double)(double)trim1, (double)(double)trim2), new Vector3d(locAx.Item1, locAx.Item2, locAx.Item3) * mag);
                 }
                 else
                 {
@@ -1765,7 +1769,7 @@ namespace EndPoints.Engine
                 {
                     xAxis = new Vector3d(locAxis1.Item1, locAxis1.Item2, locAxis1.Item3);
                     yAxis = new Vector3d(locAxis2.Item1, locAxis2.Item2, locAxis2.Item3);
-                    zAxis = new Vector3d(locAxis3.Item1, locAxis3.Item2, locAxis3.Item3);
+                    if (locAxis3 != null) zAxis = new Vector3d(locAxis3.Item1, locAxis3.Item2, locAxis3.Item3);
                 }
 
                 var localGeoPlane = new Plane(locPt, xAxis, yAxis);
@@ -1877,7 +1881,11 @@ namespace EndPoints.Engine
                     {
                         foreach (var iCurve in (profileDefinition as IfcArbitraryProfileDefWithVoids).InnerCurves)
                         {
-                            var innerCurve = (IfcIndexedPolyCurve)iCurve;
+                            var innerCurve = iCurve as IfcIndexedPolyCurve;
+                            if (innerCurve == null)
+                            {
+                                continue;
+                            }
                             var iSegments = innerCurve.Segments;
                             var iPointList = innerCurve.Points;
 
@@ -1964,7 +1972,7 @@ namespace EndPoints.Engine
                 double rectPosXDim = (double)rectangleProfileDef.XDim;
                 double rectPosYDim = (double)rectangleProfileDef.YDim;
 
-                var pl = new Plane(new Point3d(rectPosPoint.Item1, rectPosPoint.Item2, rectPosPoint.Item3), new Vector3d(rectPosRef.Item1, rectPosRef.Item2, rectPosRef.Item3), new Vector3d(rectPosRef.Item2, rectPosRef.Item1, rectPosRef.Item3));
+                var pl = new Plane(new Point3d(rectPosPoint.Item1, rectPosPoint.Item2, rectPosPoint.Item3), new Vector3d(rectPosRef.Item1, rectPosRef.Item2, rectPosRef.Item3), new Vector3d(-rectPosRef.Item2, rectPosRef.Item1, rectPosRef.Item3));
                 var xInt = new Interval(-rectPosXDim / 2, rectPosXDim / 2);
                 var yInt = new Interval(-rectPosYDim / 2, rectPosYDim / 2);
 
@@ -1978,7 +1986,7 @@ namespace EndPoints.Engine
                 var cirPosRef = GetDirection(circleProfileDef.Position.RefDirection);
                 var cirPosRadius = (double)circleProfileDef.Radius;
 
-                var pl = new Plane(new Point3d(cirPosPoint.Item1, cirPosPoint.Item2, cirPosPoint.Item3), new Vector3d(cirPosRef.Item1, cirPosRef.Item2, cirPosRef.Item3), new Vector3d(cirPosRef.Item2, cirPosRef.Item1, cirPosRef.Item3));
+                var pl = new Plane(new Point3d(cirPosPoint.Item1, cirPosPoint.Item2, cirPosPoint.Item3), new Vector3d(cirPosRef.Item1, cirPosRef.Item2, cirPosRef.Item3), new Vector3d(-cirPosRef.Item2, cirPosRef.Item1, cirPosRef.Item3));
 
                 outerCurves.Add(new Circle(pl, cirPosRadius).ToNurbsCurve());
             }
