@@ -161,7 +161,6 @@ namespace EndPoints.Engine
                                 {
                                     lock (mutex)
                                     {
-                                        meshC = null;
                                         _isComputed = false; // compute next time if corrupt
                                         _Messages.Add(string.Format("{0} is corrupted and was skipped.", _Name));
                                     }
@@ -175,6 +174,7 @@ namespace EndPoints.Engine
                         }
                         else
                         {
+                            mesh = null;
                             GetBreaklines(out breaklines, boundary);
                             return;
                         }
@@ -282,6 +282,7 @@ namespace EndPoints.Engine
                 }
                 List<string[]> faces = SurfaceFaces();
                 List<Brep> breps = new List<Brep>();
+                bool corrupt = false;
                 if (_TIN != null)
                 {
                     bool TIN = (bool)_TIN;
@@ -345,7 +346,7 @@ namespace EndPoints.Engine
                                 {
                                     lock (mutex)
                                     {
-                                        breps = null;
+                                        corrupt = true;
                                         _isComputed = false; // compute next time if corrupt
                                         _Messages.Add(string.Format("{0} is corrupted and was skipped.", _Name)); 
                                     }
@@ -411,6 +412,8 @@ namespace EndPoints.Engine
                             }
                         }
                     }
+                    if (corrupt)
+                        breps = null;
                     if (breps != null && breps.Count > 0)
                     {
                         if (CommonVariablesXML.joinBrep)
@@ -421,7 +424,7 @@ namespace EndPoints.Engine
                         {
                             brep = breps;
                         }
-                        _SurfaceBrep = breps;
+                        _SurfaceBrep = brep;
                         _isComputed = boundary == null; // compute next time based on boundary
                     }
                     else
@@ -478,6 +481,7 @@ namespace EndPoints.Engine
         private void GetBreaklines(out List<Curve> breaklines, Curve boundary = null)
         {
             breaklines = new List<Curve>();
+            _BreakLines = breaklines;
             if (_BreakLinesPoints != null && _BreakLinesPoints.Any())
             {
                 foreach (var element in _BreakLinesPoints)
