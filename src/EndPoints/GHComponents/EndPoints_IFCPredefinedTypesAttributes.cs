@@ -26,7 +26,7 @@ namespace EndPoints.GHComponents
             var customPresent = Color.FromArgb(0, 204, 204);
             var customPresentSelected = Color.FromArgb(0, 204, 102);
 
-            if (channel == GH_CanvasChannel.Wires)
+            if (channel == GH_CanvasChannel.Objects)
             {
                 GH_Skin.palette_hidden_standard = new GH_PaletteStyle(customHidden);
                 GH_Skin.palette_hidden_selected = new GH_PaletteStyle(customHiddenSelected);

@@ -22,7 +22,7 @@ namespace EndPoints.GHComponents
         GH_PaletteStyle style2 = GH_Skin.palette_hidden_selected;//selected hidden
         GH_PaletteStyle style3 = GH_Skin.palette_normal_standard;//unhidden unselected
         GH_PaletteStyle style4 = GH_Skin.palette_normal_selected;//unhidden selected
-        if (channel == GH_CanvasChannel.Wires)
+        if (channel == GH_CanvasChannel.Objects)
         {
           GH_Skin.palette_hidden_standard = new GH_PaletteStyle(Drawing.Color.FromArgb(153, 0, 76));
           GH_Skin.palette_hidden_selected = new GH_PaletteStyle(Drawing.Color.FromArgb(255, 0, 127));

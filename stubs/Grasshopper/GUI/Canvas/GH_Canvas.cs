@@ -32,6 +32,7 @@ namespace Grasshopper.GUI.Canvas
     public enum GH_CanvasChannel
     {
         Wires = 10,
+        Objects = 20,
     }
 
     public enum GH_ObjectResponse

@@ -176,7 +176,7 @@ namespace EndPoints.GHComponents
             Color PaletteNormalStandard = Color.FromArgb(153, 153, 0);
             Color PaletteNormalSelected = Color.FromArgb(255, 255, 51);
 
-            if (channel == GH_CanvasChannel.Wires)
+            if (channel == GH_CanvasChannel.Objects)
             {
                 GH_Skin.palette_hidden_standard = new GH_PaletteStyle(PaletteHiddenStandard);
                 GH_Skin.palette_hidden_selected = new GH_PaletteStyle(PaletteHiddenSelected);
