@@ -149,7 +149,7 @@ namespace EndPoints.Engine
                                     {
                                         try
                                         {
-                                            color.Add(new GH_Colour(System.Drawing.Color.FromArgb(Convert.ToInt32((shading.Transparency ?? 0) * 255), Convert.ToInt32(shading.SurfaceColour.Red * 255), Convert.ToInt32(shading.SurfaceColour.Green * 255), Convert.ToInt32(shading.SurfaceColour.Blue * 255))));
+                                            color.Add(new GH_Colour(System.Drawing.Color.FromArgb(Convert.ToInt32((1 - (double)(shading.Transparency ?? 0)) * 255), Convert.ToInt32(shading.SurfaceColour.Red * 255), Convert.ToInt32(shading.SurfaceColour.Green * 255), Convert.ToInt32(shading.SurfaceColour.Blue * 255))));
                                         }
                                         catch
                                         {
@@ -162,7 +162,7 @@ namespace EndPoints.Engine
                     }
                 }
             }
-            return representation;
+            return product.Representations.GetEnumerator();
         }
 
         // Metodo para acceder a las propiedades de un IfcElement Type
@@ -799,7 +799,7 @@ namespace EndPoints.Engine
                 if (lowerLimit != null && upperLimit != null)
                 {
                     double lineLengh = Math.Max((double)lowerLimit.Value, (double)upperLimit.Value) - Math.Min((double)lowerLimit.Value, (double)upperLimit.Value);
-                    return new Line(new Point3d(pointPosition.Item1, pointPosition.Item2, pointPosition.Item3), new Vector3d(direction.Item1, direction.Item2, direction.Item3) * lineLengh);
+                    return new Line(new Point3d(pointPosition.Item1, pointPosition.Item2, pointPosition.Item3) + new Vector3d(direction.Item1, direction.Item2, direction.Item3) * Math.Min((double)lowerLimit.Value, (double)upperLimit.Value), new Vector3d(direction.Item1, direction.Item2, direction.Item3) * lineLengh);
                 }
                 else
                 {
