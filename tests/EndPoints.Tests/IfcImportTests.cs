@@ -68,6 +68,14 @@ namespace EndPoints.Tests
             Assert.Equal(new[] { partType }, Texts(d, "b", "IFCFacilityPartsTypes"));
             Assert.Equal(new[] { partName }, Texts(d, "b", "IFCFacilityPartsNames"));
             Assert.Equal(new[] { "True" }, Texts(d, "b", "IFCFacilityPartsAttributesValues"));
+            // a second property set of the facility (the assembly's) gets a branch of its own
+            string text = File.ReadAllText(Data(file));
+            string relation = text.Split('\n').Single(l => l.StartsWith("#220="));
+            string twoPSets = Path.Combine(TestSupport.TempFolder(), file);
+            File.WriteAllText(twoPSets, text.Replace(relation, relation + "\n" + relation.Replace("#220=", "#227=").Replace("Sample", "Second").Replace("#218)", "#224)")));
+            var psets = Run("b = IFCImportBase\nb.PathToIFC = " + twoPSets).OutputTree("b", "IFCFacilityPSets");
+            Assert.Equal(2, psets.PathCount);
+            Assert.Equal(new[] { "EP_Assembly" }, psets.Branches[1].Select(p => p.ToString()));
         }
 
         [Theory]

@@ -338,7 +338,7 @@ namespace EndPoints.GHComponents
                         geometries = new List<Rhino.Geometry.GeometryBase>();
                         while (representations.MoveNext())
                         {
-                            if (Convert.ToString(representations.Current.RepresentationIdentifier.Value).ToLower() == "body")
+                            if (Convert.ToString(representations.Current.RepresentationIdentifier).ToLower() == "body")
                             {
                                 List<Rhino.Geometry.GeometryBase> geometry = EndPoints.Engine.IFCImport2x3.UnwrapGeometry(representations.Current);
                                 if (geometry.Contains(null))
@@ -354,7 +354,7 @@ namespace EndPoints.GHComponents
                     }
                     else
                     {
-                        IItemSet<Ifc2x3Kernel.IfcObjectDefinition> subItems = site.IsDecomposedBy.First()?.RelatedObjects;
+                        IItemSet<Ifc2x3Kernel.IfcObjectDefinition> subItems = site.IsDecomposedBy.FirstOrDefault()?.RelatedObjects;
                         if (subItems != null)
                         {
                             transformationToCenter = Transform.Translation(0, 0, 0);
@@ -371,7 +371,7 @@ namespace EndPoints.GHComponents
                                     {
                                         while (representationElements.MoveNext())
                                         {
-                                            if (Convert.ToString(representationElements.Current.RepresentationIdentifier.Value).ToLower() == "body")
+                                            if (Convert.ToString(representationElements.Current.RepresentationIdentifier).ToLower() == "body")
                                             {
                                                 List<Rhino.Geometry.GeometryBase> geometry = EndPoints.Engine.IFCImport2x3.UnwrapGeometry(representationElements.Current);
                                                 if (geometry.Contains(null))
@@ -467,6 +467,8 @@ namespace EndPoints.GHComponents
                         outFacilityAttributesValues.AppendRange(attributes_values[n].Any() ? ConvertToGHString(attributes_values[n]) : new List<GH_String>() { null }, path_attributes);
                         outFacilityAttributesUnits.AppendRange(attributes_units[n].Any() ? ConvertToGHString(attributes_units[n]) : new List<GH_String>() { null }, path_attributes);
                         outFacilityAttributesDescriptions.AppendRange(attributes_descriptions[n].Any() ? ConvertToGHString(attributes_descriptions[n]) : new List<GH_String>() { null }, path_attributes);
+
+                        ind += 1;
                     }
 
                     outFacilityTypes.Append(new GH_String(facility.GetType().Name), path_pr);
@@ -573,7 +575,7 @@ namespace EndPoints.GHComponents
                         geometries = new List<Rhino.Geometry.GeometryBase>();
                         while (representations.MoveNext())
                         {
-                            if (Convert.ToString(representations.Current.RepresentationIdentifier.Value).ToLower() == "body")
+                            if (Convert.ToString(representations.Current.RepresentationIdentifier).ToLower() == "body")
                             {
                                 List<Rhino.Geometry.GeometryBase> geometry = EndPoints.Engine.IFCImport4.UnwrapGeometry(representations.Current);
                                 if (geometry.Contains(null))
@@ -589,7 +591,7 @@ namespace EndPoints.GHComponents
                     }
                     else
                     {
-                        IItemSet<Ifc4Kernel.IfcObjectDefinition> subItems = site.IsDecomposedBy.First()?.RelatedObjects;
+                        IItemSet<Ifc4Kernel.IfcObjectDefinition> subItems = site.IsDecomposedBy.FirstOrDefault()?.RelatedObjects;
                         if (subItems != null)
                         {
                             transformationToCenter = Transform.Translation(0, 0, 0);
@@ -606,7 +608,7 @@ namespace EndPoints.GHComponents
                                     {
                                         while (representationElements.MoveNext())
                                         {
-                                            if (Convert.ToString(representationElements.Current.RepresentationIdentifier.Value).ToLower() == "body")
+                                            if (Convert.ToString(representationElements.Current.RepresentationIdentifier).ToLower() == "body")
                                             {
                                                 List<Rhino.Geometry.GeometryBase> geometry = EndPoints.Engine.IFCImport4.UnwrapGeometry(representationElements.Current);
                                                 if (geometry.Contains(null))
@@ -706,6 +708,8 @@ namespace EndPoints.GHComponents
                         outFacilityAttributesValues.AppendRange(attributes_values[n].Any() ? ConvertToGHString(attributes_values[n]) : new List<GH_String>() { null }, path_attributes);
                         outFacilityAttributesUnits.AppendRange(attributes_units[n].Any() ? ConvertToGHString(attributes_units[n]) : new List<GH_String>() { null }, path_attributes);
                         outFacilityAttributesDescriptions.AppendRange(attributes_descriptions[n].Any() ? ConvertToGHString(attributes_descriptions[n]) : new List<GH_String>() { null }, path_attributes);
+
+                        ind += 1;
                     }
 
                     outFacilityTypes.Append(new GH_String(facility.GetType().Name), path_pr);
@@ -810,7 +814,7 @@ namespace EndPoints.GHComponents
                         geometries = new List<Rhino.Geometry.GeometryBase>();
                         while (representations.MoveNext())
                         {
-                            if (Convert.ToString(representations.Current.RepresentationIdentifier.Value).ToLower() == "body")
+                            if (Convert.ToString(representations.Current.RepresentationIdentifier).ToLower() == "body")
                             {
                                 List<Rhino.Geometry.GeometryBase> geometry = EndPoints.Engine.IFCImport4x3.UnwrapGeometry(representations.Current);
                                 if (geometry.Contains(null))
@@ -826,7 +830,7 @@ namespace EndPoints.GHComponents
                     }
                     else
                     {
-                        IItemSet<Ifc4x3Kernel.IfcObjectDefinition> subItems = site.IsDecomposedBy.First()?.RelatedObjects;
+                        IItemSet<Ifc4x3Kernel.IfcObjectDefinition> subItems = site.IsDecomposedBy.FirstOrDefault()?.RelatedObjects;
                         if (subItems != null)
                         {
                             transformationToCenter = Transform.Translation(0, 0, 0);
@@ -843,7 +847,7 @@ namespace EndPoints.GHComponents
                                     {
                                         while (representationElements.MoveNext())
                                         {
-                                            if (Convert.ToString(representationElements.Current.RepresentationIdentifier.Value).ToLower() == "body")
+                                            if (Convert.ToString(representationElements.Current.RepresentationIdentifier).ToLower() == "body")
                                             {
                                                 List<Rhino.Geometry.GeometryBase> geometry = EndPoints.Engine.IFCImport4x3.UnwrapGeometry(representationElements.Current);
                                                 if (geometry.Contains(null))
@@ -930,7 +934,7 @@ namespace EndPoints.GHComponents
                         int indd = 0;
                         for (int n = 0; n < namesFP.Count; n++)
                         {
-                            GH_Path path_attributes = new GH_Path(i, f, indd);
+                            GH_Path path_attributes = new GH_Path(i, f, n);
 
                             outFacilityPSets.Append(new GH_String(namesFP[n]), path_attributes);
                             outFacilityPSetsDescriptions.Append(new GH_String(descriptionsFP[n]), path_attributes);
