@@ -162,6 +162,32 @@ namespace EndPoints.Tests
             Line(ifc, "IFCPRESENTATIONLAYERASSIGNMENT('S-RAIL'");
         }
 
+        [Theory]
+        [InlineData("IFC 2x3")]
+        [InlineData("IFC 4")]
+        [InlineData("IFC 4.3")]
+        public void FacilityPartByPathHoldsEveryElementOfItsBranch(string schema)
+        {
+            string dir = TestSupport.TempFolder();
+            TestSupport.Licensed(true);
+            Common.CommonVariablesIFC.facilityPartByPath = true;
+            try
+            {
+                Definition d = Definition.Parse(string.Join("\n",
+                    "x = IFCExport", "x.Export = true", "x.FileName = parts", "x.Directory = " + dir + Path.DirectorySeparatorChar,
+                    "x.IFCSchema = " + schema, "x.FacilityPartsNames {0} = Level 1", "x.Geometry {0;0} = box 0 0 0 1 1 1 | box 2 0 0 3 1 1"));
+                d.Solve();
+                string ifc = Export(d, "x", Path.Combine(dir, "parts.ifc"));
+                string[] proxies = ifc.Split('\n').Where(l => l.Contains("=IFCBUILDINGELEMENTPROXY(")).Select(l => l.Substring(0, l.IndexOf('='))).ToArray();
+                Assert.Equal(2, proxies.Length);
+                Line(ifc, "IFCRELCONTAINEDINSPATIALSTRUCTURE(", "(" + string.Join(",", proxies) + ")", Line(ifc, "IFCBUILDINGSTOREY(", "'Level 1'") + ");");
+            }
+            finally
+            {
+                Common.CommonVariablesIFC.facilityPartByPath = false;
+            }
+        }
+
         [Fact]
         public void HarmlessMistakesFallBackWithMessages()
         {
@@ -172,7 +198,9 @@ namespace EndPoints.Tests
                 "x.IFCSchema = IFC 4", "x.Geometry = box 0 0 0 1 1 1", "x.IFCElementTypes = IfcNoSuchElement",
                 "x.UDAKeys {0;0} = Count", "x.UDAValues {0;0} = many", "x.UDAPSets {0;0} = EP", "x.UDAIFCTypes {0;0} = IfcInteger",
                 "y = IFCExport", "y.Export = true", "y.FileName = default", "y.Directory = " + dir + Path.DirectorySeparatorChar,
-                "y.Geometry = box 0 0 0 1 1 1"));
+                "y.Geometry = box 0 0 0 1 1 1",
+                "z = IFCExport", "z.Export = true", "z.FileName = unknown", "z.Directory = " + dir + Path.DirectorySeparatorChar,
+                "z.IFCSchema = 2X3", "z.Geometry = box 0 0 0 1 1 1"));
             d.Solve();
             string ifc = Export(d, "x", Path.Combine(dir, "wrong.ifc"));
             // an unknown element type: an IfcBuildingElementProxy (no message is given for it)
@@ -181,11 +209,13 @@ namespace EndPoints.Tests
             Line(ifc, "IFCPROPERTYSINGLEVALUE('Count','Single value',IFCLABEL('many'),$)");
             Assert.Contains("Warning: Incorrect UDA value type many. Value cannot be converted.", d.Messages("x"));
             Assert.False(File.Exists(Path.Combine(dir, "wrong.txt")));
-            // the default schema text "2X3" is none of the IFCSchema items: nothing is written
-            Assert.StartsWith("Done.", d.Component("y").Message);
-            d.Set("y", "Export", "false");
-            Assert.Contains("Warning: IFC schema not implemented. Check IFC schema input and use IFCSchema component for IFC schema selection.", d.Messages("y"));
-            Assert.False(File.Exists(Path.Combine(dir, "default.ifc")));
+            // the default schema is IFC 2x3
+            Assert.Contains("FILE_SCHEMA(('IFC2X3'));", Export(d, "y", Path.Combine(dir, "default.ifc")));
+            // a schema text that is none of the IFCSchema items: nothing is written
+            Assert.StartsWith("Done.", d.Component("z").Message);
+            d.Set("z", "Export", "false");
+            Assert.Contains("Warning: IFC schema not implemented. Check IFC schema input and use IFCSchema component for IFC schema selection.", d.Messages("z"));
+            Assert.False(File.Exists(Path.Combine(dir, "unknown.ifc")));
         }
 
         [Fact]

@@ -33,7 +33,7 @@ namespace EndPoints.GHComponents
             pManager.AddBooleanParameter("Export", "Export", "Export.", GH_ParamAccess.item);
             pManager.AddTextParameter("File name", "FileName", "File name.", GH_ParamAccess.item, "IFCExport");
             pManager.AddTextParameter("Directory", "Directory", "Directory.", GH_ParamAccess.item);
-            pManager.AddTextParameter("IFC schema", "IFCSchema", "IFC schema.", GH_ParamAccess.item, "2X3");
+            pManager.AddTextParameter("IFC schema", "IFCSchema", "IFC schema.", GH_ParamAccess.item, "IFC 2x3");
             pManager[pManager.AddGenericParameter("Coordinate reference system", "CRS", "Coordinate Reference System.", GH_ParamAccess.item)].Optional = true;
             pManager[pManager.AddTextParameter("Project name", "ProjectName", "Project name.", GH_ParamAccess.item, "Project")].Optional = true;
             pManager[pManager.AddTextParameter("Facility type", "FacilityType", "FacilityType.", GH_ParamAccess.item, "Building")].Optional = true;
@@ -289,7 +289,7 @@ namespace EndPoints.GHComponents
                                 {
                                     facilityRel = IFCParts2x3.CreateIfcRelAggregates(ifcStore, building);
                                 }
-                                if (CommonVariablesIFC.facilityPartByPath == true && j == 0)
+                                if (CommonVariablesIFC.facilityPartByPath == true)
                                 {
                                     GH_Path storPath = path.CullElement();
                                     if (storey != null && storey.PathExists(storPath))
@@ -1016,7 +1016,7 @@ namespace EndPoints.GHComponents
                                 {
                                     facilityRel = IFCParts4.CreateIfcRelAggregates(ifcStore, building);
                                 }
-                                if (CommonVariablesIFC.facilityPartByPath == true && j == 0)
+                                if (CommonVariablesIFC.facilityPartByPath == true)
                                 {
                                     GH_Path storPath = path.CullElement();
                                     if (storey.PathExists(storPath))
@@ -1121,6 +1121,11 @@ namespace EndPoints.GHComponents
                             else
                             {
                                 geomVertices = GetMeshFaceCoordinates(geometry[path][j] as IGH_GeometricGoo, out closed);
+                            }
+
+                            if (vertices == null || (vertices.Count == 0 && geomVertices != null && geomVertices.Count == 0))
+                            {
+                                geomVertices = null;
                             }
 
                             if (geomVertices != null)
@@ -1848,7 +1853,7 @@ namespace EndPoints.GHComponents
                                 {
                                     facilityRel = IFCParts4x3.CreateIfcRelAggregates(ifcStore, projectStructure);
                                 }
-                                if (CommonVariablesIFC.facilityPartByPath == true && j == 0)
+                                if (CommonVariablesIFC.facilityPartByPath == true)
                                 {
                                     GH_Path storPath = path.CullElement();
                                     if (facilityPartName.PathExists(storPath))
@@ -2010,6 +2015,11 @@ namespace EndPoints.GHComponents
                             else
                             {
                                 geomVertices = GetMeshFaceCoordinates(geometry[path][j] as IGH_GeometricGoo, out closed);
+                            }
+
+                            if (vertices == null || (vertices.Count == 0 && geomVertices != null && geomVertices.Count == 0))
+                            {
+                                geomVertices = null;
                             }
 
                             if (geomVertices != null)
