@@ -93,8 +93,8 @@ namespace EndPoints.Tests
             Assert.Equal(new[] { "IfcWall", "IfcBuildingElementProxy" }, Texts(d, "f", "IFCElementsTypes").Take(2));
             Assert.Equal(new[] { "Concrete", "Concrete" }, Texts(d, "f", "IFCElementsMaterials").Take(2));
             Assert.All(Texts(d, "f", "IFCElementsLayers"), layer => Assert.Equal("A-Structure", layer));
-            // colours come out of a text output as A,R,G,B (the import takes the transparency as alpha)
-            Assert.Equal("0,204,26,26", Texts(d, "f", "IFCElementsColors")[0]);
+            // colours come out of a text output as R,G,B when opaque (transparency 0 is alpha 255)
+            Assert.Equal("204,26,26", Texts(d, "f", "IFCElementsColors")[0]);
             List<object> geometries = d.Output("f", "IFCElementsGeometries");
             Assert.Equal(elements, geometries.Count);
             AssertBox(geometries[0], 0.9, 0, 0, 1.1, 4, 3);
@@ -257,7 +257,7 @@ namespace EndPoints.Tests
             Assert.Equal(new[] { "IfcWall" }, Texts(d, "f", "IFCElementsTypes"));
             Assert.Equal(new[] { "Timber" }, Texts(d, "f", "IFCElementsMaterials"));
             Assert.Equal(new[] { "L1" }, Texts(d, "f", "IFCElementsLayers"));
-            Assert.Equal(new[] { "0,255,0,0" }, Texts(d, "f", "IFCElementsColors"));
+            Assert.Equal(new[] { "255,0,0" }, Texts(d, "f", "IFCElementsColors"));
             AssertBox(d.Output("f", "IFCElementsGeometries").Single(), 0, 0, 0, 2, 1, 3);
         }
     }

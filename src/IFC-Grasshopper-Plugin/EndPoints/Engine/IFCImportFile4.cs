@@ -177,7 +177,7 @@ namespace EndPoints.Engine
                                     {
                                         try
                                         {
-                                            color.Add(new GH_Colour(System.Drawing.Color.FromArgb(Convert.ToInt32((yy.Transparency * 255)), Convert.ToInt32((yy.SurfaceColour.Red * 255)), Convert.ToInt32((yy.SurfaceColour.Green * 255)), Convert.ToInt32((yy.SurfaceColour.Blue * 255)))));
+                                            color.Add(new GH_Colour(System.Drawing.Color.FromArgb(Convert.ToInt32((1 - (double)(yy.Transparency ?? 0)) * 255), Convert.ToInt32((yy.SurfaceColour.Red * 255)), Convert.ToInt32((yy.SurfaceColour.Green * 255)), Convert.ToInt32((yy.SurfaceColour.Blue * 255)))));
                                         }
                                         catch 
                                         { 
@@ -1118,7 +1118,7 @@ namespace EndPoints.Engine
                 if (lineLength1 != null && lineLength2 != null)
                 {
                     double lineLength = Math.Max((double)lineLength1.Value, (double)lineLength2.Value) - Math.Min((double)lineLength1.Value, (double)lineLength2.Value);
-                    Line railSegment = new Line(new Point3d(linePosition.Item1, linePosition.Item2, linePosition.Item3), new Vector3d(lineDirection.Item1, lineDirection.Item2, lineDirection.Item3) * lineLength);
+                    Line railSegment = new Line(new Point3d(linePosition.Item1, linePosition.Item2, linePosition.Item3) + new Vector3d(lineDirection.Item1, lineDirection.Item2, lineDirection.Item3) * Math.Min((double)lineLength1.Value, (double)lineLength2.Value), new Vector3d(lineDirection.Item1, lineDirection.Item2, lineDirection.Item3) * lineLength);
                     return railSegment;
                 }
                 else
@@ -1505,7 +1505,8 @@ namespace EndPoints.Engine
                 {
                     foreach (Xbim.Ifc4.GeometryResource.IfcCurve innerCurveUnTyped in (sweptArea as Xbim.Ifc4.ProfileResource.IfcArbitraryProfileDefWithVoids).InnerCurves)
                     {
-                        Xbim.Ifc4.GeometryResource.IfcIndexedPolyCurve innerCurve = (Xbim.Ifc4.GeometryResource.IfcIndexedPolyCurve)innerCurveUnTyped;
+                        Xbim.Ifc4.GeometryResource.IfcIndexedPolyCurve innerCurve = innerCurveUnTyped as Xbim.Ifc4.GeometryResource.IfcIndexedPolyCurve;
+                        if (innerCurve == null) { continue; }
 
                         Xbim.Common.IOptionalItemSet<Xbim.Ifc4.GeometryResource.IfcSegmentIndexSelect> sweptAreaSegments = innerCurve.Segments;
                         Xbim.Ifc4.GeometricModelResource.IfcCartesianPointList pointList = innerCurve.Points;
@@ -1580,7 +1581,7 @@ namespace EndPoints.Engine
                 double rectangleDimensionX = (double)(rectangleProf.XDim.Value);
                 double rectangleDimensionY = (double)(rectangleProf.YDim.Value);
 
-                Plane rectanglePlane = new Plane(new Point3d(rectanglePosition.Item1, rectanglePosition.Item2, rectanglePosition.Item3), new Vector3d(rectangleReferenceDirection.Item1, rectangleReferenceDirection.Item2, rectangleReferenceDirection.Item3), new Vector3d(rectangleReferenceDirection.Item2, rectangleReferenceDirection.Item1, rectangleReferenceDirection.Item3));
+                Plane rectanglePlane = GetPositionFromAxisPlacement(rectangleProf.Position);
                 Interval intervalX = new Interval(-rectangleDimensionX / 2, rectangleDimensionX / 2);
                 Interval intervalY = new Interval(-rectangleDimensionY / 2, rectangleDimensionY / 2);
                 outerBounds.Add(new Rectangle3d(rectanglePlane, intervalX, intervalY).ToNurbsCurve());
@@ -1593,7 +1594,7 @@ namespace EndPoints.Engine
                 System.Tuple<double, double, double> circleReferenceDirection = GetDirection(circleProf.Position.RefDirection);
                 double circleRadius = (double)(circleProf.Radius.Value);
 
-                Plane circlePlane = new Plane(new Point3d(circlePosition.Item1, circlePosition.Item2, circlePosition.Item3), new Vector3d(circleReferenceDirection.Item1, circleReferenceDirection.Item2, circleReferenceDirection.Item3), new Vector3d(circleReferenceDirection.Item2, circleReferenceDirection.Item1, circleReferenceDirection.Item3));
+                Plane circlePlane = GetPositionFromAxisPlacement(circleProf.Position);
                 outerBounds.Add(new Circle(circlePlane, circleRadius).ToNurbsCurve());
             }
             else { return; }
@@ -1750,7 +1751,8 @@ namespace EndPoints.Engine
                 {
                     foreach (Xbim.Ifc4.GeometryResource.IfcCurve innerCurveUnTyped in (sweptArea as Xbim.Ifc4.ProfileResource.IfcArbitraryProfileDefWithVoids).InnerCurves)
                     {
-                        Xbim.Ifc4.GeometryResource.IfcIndexedPolyCurve innerCurve = (Xbim.Ifc4.GeometryResource.IfcIndexedPolyCurve)innerCurveUnTyped;
+                        Xbim.Ifc4.GeometryResource.IfcIndexedPolyCurve innerCurve = innerCurveUnTyped as Xbim.Ifc4.GeometryResource.IfcIndexedPolyCurve;
+                        if (innerCurve == null) { continue; }
 
                         Xbim.Common.IOptionalItemSet<Xbim.Ifc4.GeometryResource.IfcSegmentIndexSelect> sweptAreaSegments = innerCurve.Segments;
                         Xbim.Ifc4.GeometricModelResource.IfcCartesianPointList pointList = innerCurve.Points;
@@ -1826,7 +1828,7 @@ namespace EndPoints.Engine
                 double rectangleDimensionX = (double)(rectangleProf.XDim.Value);
                 double rectangleDimensionY = (double)(rectangleProf.YDim.Value);
 
-                Plane rectanglePlane = new Plane(new Point3d(rectanglePosition.Item1, rectanglePosition.Item2, rectanglePosition.Item3), new Vector3d(rectangleReferenceDirection.Item1, rectangleReferenceDirection.Item2, rectangleReferenceDirection.Item3), new Vector3d(rectangleReferenceDirection.Item2, rectangleReferenceDirection.Item1, rectangleReferenceDirection.Item3));
+                Plane rectanglePlane = GetPositionFromAxisPlacement(rectangleProf.Position);
                 Interval intervalX = new Interval(-rectangleDimensionX / 2, rectangleDimensionX / 2);
                 Interval intervalY = new Interval(-rectangleDimensionY / 2, rectangleDimensionY / 2);
                 outerBounds.Add(new Rectangle3d(rectanglePlane, intervalX, intervalY).ToNurbsCurve());
@@ -1839,7 +1841,7 @@ namespace EndPoints.Engine
                 System.Tuple<double, double, double> circleReferenceDirection = GetDirection(circleProf.Position.RefDirection);
                 double circleRadius = (double)(circleProf.Radius.Value);
 
-                Plane circlePlane = new Plane(new Point3d(circlePosition.Item1, circlePosition.Item2, circlePosition.Item3), new Vector3d(circleReferenceDirection.Item1, circleReferenceDirection.Item2, circleReferenceDirection.Item3), new Vector3d(circleReferenceDirection.Item2, circleReferenceDirection.Item1, circleReferenceDirection.Item3));
+                Plane circlePlane = GetPositionFromAxisPlacement(circleProf.Position);
                 outerBounds.Add(new Circle(circlePlane, circleRadius).ToNurbsCurve());
             }
             else { return; }
