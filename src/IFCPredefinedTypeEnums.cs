@@ -369,6 +369,7 @@ namespace EndPoints.Common
                     return IfcWallTypeEnum.PARAPET;
                 case ("partitioning"):
                     return IfcWallTypeEnum.PARTITIONING;
+                case ("plumbing wall"):
                 case ("plumbin gwall"):
                     return IfcWallTypeEnum.PLUMBINGWALL;
                 case ("shear"):
