@@ -101,6 +101,14 @@ namespace EndPoints.Tests
             Assert.Equal(new[] { EndA1, EndA1 }, d.Output("a", "EndSta").Select(o => Convert.ToDouble(o, CultureInfo.InvariantCulture)));
             var info = Assert.IsType<EndPoints.Engine.XMLInfo>(d.Output("a", "Namespace").Single());
             Assert.Equal("http://www.landxml.org/schema/LandXML-1.2", info._XNamespace.NamespaceName);
+            // an alignment without profiles keeps its branch in every output
+            string file = System.IO.Path.Combine(TestSupport.TempFolder(), "no-profile.xml");
+            System.IO.File.WriteAllText(file, System.IO.File.ReadAllText(Rules).Replace("<Alignment name=\"B1\"", "<Alignment name=\"E0\" length=\"10\" staStart=\"0\"/>\n    <Alignment name=\"B1\""));
+            d = Run("a = AligNames", "a.PathToXML = " + file);
+            foreach (string output in new[] { "ProfileNames", "StartSta", "EndSta" })
+            {
+                Assert.Equal(new[] { "{0}", "{1}", "{2}" }, d.OutputTree("a", output).Paths.Select(p => p.ToString()));
+            }
         }
 
         [Fact]

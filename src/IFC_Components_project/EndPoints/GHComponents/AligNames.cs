@@ -198,7 +198,8 @@ namespace EndPoints.GHComponents
                 if(isEmpty == false)
                 {
                     profNames.Append(null, new GH_Path(cntAligns));
-                    cntAligns++;
+                    startSta.Append(null, new GH_Path(cntAligns));
+                    endSta.Append(null, new GH_Path(cntAligns));
                 }
                 cntAligns++;
             }
