@@ -381,7 +381,7 @@ namespace EndPoints.GHComponents
                             geometries = new List<GeometryBase>();
                             while (representations.MoveNext())
                             {
-                                if (Convert.ToString(representations.Current.RepresentationIdentifier.Value).ToLower() ==
+                                if (Convert.ToString(representations.Current.RepresentationIdentifier).ToLower() ==
                                     "body")
                                 {
                                     List<GeometryBase> elementGeoms =
@@ -631,7 +631,7 @@ namespace EndPoints.GHComponents
                                                     {
                                                         while (subRepresentations.MoveNext())
                                                         {
-                                                            if (Convert.ToString(subRepresentations.Current.RepresentationIdentifier.Value).ToLower() == "body")
+                                                            if (Convert.ToString(subRepresentations.Current.RepresentationIdentifier).ToLower() == "body")
                                                             {
                                                                 List<GeometryBase> elementGeoms = Engine.IFCImport2x3.UnwrapGeometry(subRepresentations.Current);
                                                                 if (elementGeoms.Contains(null))
@@ -782,7 +782,7 @@ namespace EndPoints.GHComponents
                                 {
                                     while (representationsVoids.MoveNext())
                                     {
-                                        if (Convert.ToString(representationsVoids.Current.RepresentationIdentifier.Value).ToLower() ==
+                                        if (Convert.ToString(representationsVoids.Current.RepresentationIdentifier).ToLower() ==
                                             "body")
                                         {
                                             List<GeometryBase> opGeoms = Engine.IFCImport4.UnwrapGeometry(representationsVoids.Current);
@@ -833,7 +833,7 @@ namespace EndPoints.GHComponents
                             geometries = new List<GeometryBase>();
                             while (representations.MoveNext())
                             {
-                                if (Convert.ToString(representations.Current.RepresentationIdentifier.Value).ToLower() ==
+                                if (Convert.ToString(representations.Current.RepresentationIdentifier).ToLower() ==
                                     "body")
                                 {
                                     List<GeometryBase> elementGeoms =
@@ -1040,7 +1040,7 @@ namespace EndPoints.GHComponents
                                             {
                                                 while (representationsVoids.MoveNext())
                                                 {
-                                                    if (Convert.ToString(representationsVoids.Current.RepresentationIdentifier.Value).ToLower() ==
+                                                    if (Convert.ToString(representationsVoids.Current.RepresentationIdentifier).ToLower() ==
                                                         "body")
                                                     {
                                                         List<GeometryBase> opGeoms = Engine.IFCImport4.UnwrapGeometry(representationsVoids.Current);
@@ -1135,7 +1135,7 @@ namespace EndPoints.GHComponents
                                                     {
                                                         while (subRepresentations.MoveNext())
                                                         {
-                                                            if (Convert.ToString(subRepresentations.Current.RepresentationIdentifier.Value).ToLower() == "body")
+                                                            if (Convert.ToString(subRepresentations.Current.RepresentationIdentifier).ToLower() == "body")
                                                             {
                                                                 List<GeometryBase> elementGeoms = Engine.IFCImport4.UnwrapGeometry(subRepresentations.Current);
                                                                 if (elementGeoms.Contains(null))
@@ -1292,7 +1292,7 @@ namespace EndPoints.GHComponents
                                 {
                                     while (representationsVoids.MoveNext())
                                     {
-                                        if (Convert.ToString(representationsVoids.Current.RepresentationIdentifier.Value).ToLower() ==
+                                        if (Convert.ToString(representationsVoids.Current.RepresentationIdentifier).ToLower() ==
                                             "body")
                                         {
                                             List<GeometryBase> opGeoms = Engine.IFCImport4x3.UnwrapGeometry(representationsVoids.Current);
@@ -1343,7 +1343,7 @@ namespace EndPoints.GHComponents
                             geometries = new List<GeometryBase>();
                             while (representations.MoveNext())
                             {
-                                if (Convert.ToString(representations.Current.RepresentationIdentifier.Value).ToLower() ==
+                                if (Convert.ToString(representations.Current.RepresentationIdentifier).ToLower() ==
                                     "body")
                                 {
                                     List<GeometryBase> elementGeoms =
@@ -1550,7 +1550,7 @@ namespace EndPoints.GHComponents
                                             {
                                                 while (representationsVoids.MoveNext())
                                                 {
-                                                    if (Convert.ToString(representationsVoids.Current.RepresentationIdentifier.Value).ToLower() ==
+                                                    if (Convert.ToString(representationsVoids.Current.RepresentationIdentifier).ToLower() ==
                                                         "body")
                                                     {
                                                         List<GeometryBase> opGeoms = Engine.IFCImport4x3.UnwrapGeometry(representationsVoids.Current);
@@ -1645,7 +1645,7 @@ namespace EndPoints.GHComponents
                                                     {
                                                         while (subRepresentations.MoveNext())
                                                         {
-                                                            if (Convert.ToString(subRepresentations.Current.RepresentationIdentifier.Value).ToLower() == "body")
+                                                            if (Convert.ToString(subRepresentations.Current.RepresentationIdentifier).ToLower() == "body")
                                                             {
                                                                 List<GeometryBase> elementGeoms = Engine.IFCImport4x3.UnwrapGeometry(subRepresentations.Current);
                                                                 if (elementGeoms.Contains(null))
