@@ -485,6 +485,7 @@ namespace EndPoints.Common
             {
                 case "approach slab":
                     return Xbim.Ifc4x3.SharedBldgElements.IfcSlabTypeEnum.APPROACH_SLAB;
+                case "base slab":
                 case "bases lab":
                     return Xbim.Ifc4x3.SharedBldgElements.IfcSlabTypeEnum.BASESLAB;
                 case "floor":
