@@ -21,7 +21,7 @@ namespace EndPoints.Engine
             flowStep = flowStep == 0 ? CommonVariablesXML.flowStep : flowStep;
 
 
-                if (flowStep > endSta - startSta)
+                if (flowStep > endSta - startSta && endSta > startSta)
                 {
                     flowStep = (endSta - startSta) / 10;
                     warning.Add(string.Format("Length of 3D curve is smalled then step. Step was changed. Check the result!!"));
