@@ -43,7 +43,7 @@ namespace EndPoints.GHComponents
             pManager.AddBooleanParameter("Export", "Export", "Export", GH_ParamAccess.item);
             pManager.AddTextParameter("File name", "FileName", "File name", GH_ParamAccess.item, "IFCExport");
             pManager.AddTextParameter("Directory", "Directory", "Directory", GH_ParamAccess.item);
-            pManager.AddTextParameter("IFC schema", "IFCSchema", "IFC schema", GH_ParamAccess.item, "2X3");
+            pManager.AddTextParameter("IFC schema", "IFCSchema", "IFC schema", GH_ParamAccess.item, "IFC 2x3");
             pManager[pManager.AddTextParameter("Project name", "ProjectName", "Project name", GH_ParamAccess.item, "Project")].Optional = true;
             pManager[pManager.AddTextParameter("Building name", "BuildingName", "Building name", GH_ParamAccess.item, "Building")].Optional = true;
             pManager[pManager.AddTextParameter("Building storey names", "BuildingStories", "Building storey names", GH_ParamAccess.tree)].Optional = true;
@@ -216,7 +216,7 @@ namespace EndPoints.GHComponents
                                 {
                                     siteBuildingAggregates = IFCParts2x3.CreateIfcRelAggregates(model, building);
                                 }
-                                if (CommonVariablesIFC.facilityPartByPath && i == 0)
+                                if (CommonVariablesIFC.facilityPartByPath)
                                 {
                                     GH_Path path2 = path.CullElement();
                                     if (storey != null && storey.PathExists(path2))
@@ -585,7 +585,7 @@ namespace EndPoints.GHComponents
                                 {
                                     siteBuildingAggregates = IFCParts4.CreateIfcRelAggregates(model, building);
                                 }
-                                if (CommonVariablesIFC.facilityPartByPath && i == 0)
+                                if (CommonVariablesIFC.facilityPartByPath)
                                 {
                                     GH_Path path2 = path.CullElement();
                                     if (storey.PathExists(path2))
@@ -631,9 +631,9 @@ namespace EndPoints.GHComponents
                                 }
                             }
                             Dictionary<string, Xbim.Ifc4.Kernel.IfcPropertySet> psets = new Dictionary<string, Xbim.Ifc4.Kernel.IfcPropertySet>();
-                            List<double[]> positions = new List<double[]>();
+                            List<double[]> positions = null;
                             List<int[]> faceIndices = new List<int[]>();
-                            List<List<double[]>> geometryVertices = new List<List<double[]>>();
+                            List<List<double[]>> geometryVertices = null;
                             bool closed = false;
                             if (CommonVariablesIFC.tesselationExportSettings4 == 0)
                             {
@@ -680,7 +680,7 @@ namespace EndPoints.GHComponents
                             {
                                 geometryVertices = GetMeshFaceCoordiantes(geometry.get_Branch(path)[i] as IGH_GeometricGoo, out closed);
                             }
-                            if (geometryVertices != null)
+                            if (geometryVertices != null || positions != null)
                             {
                                 bool colour = false;
                                 Color c = Color.Transparent;
