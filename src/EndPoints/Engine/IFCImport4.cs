@@ -167,17 +167,17 @@ namespace EndPoints.Engine
                 {
                     foreach (Xbim.Ifc4.PresentationAppearanceResource.IfcStyledItem style in p.StyledByItem) 
                     { 
-                        foreach (Xbim.Ifc4.PresentationAppearanceResource.IfcStyleAssignmentSelect sss in style.Styles) 
+                        foreach (Xbim.Ifc4.PresentationAppearanceResource.IfcStyleAssignmentSelect styleAssignment in style.Styles) 
                         {
-                            foreach (Xbim.Ifc4.Interfaces.IIfcSurfaceStyle gg in sss.SurfaceStyles) 
+                            foreach (Xbim.Ifc4.Interfaces.IIfcSurfaceStyle surfaceStyle in styleAssignment.SurfaceStyles) 
                             {
-                                foreach (Xbim.Ifc4.Interfaces.IIfcSurfaceStyleElementSelect fff in gg.Styles)
+                                foreach (Xbim.Ifc4.Interfaces.IIfcSurfaceStyleElementSelect surfaceStyleItem in surfaceStyle.Styles)
                                 {
-                                    if (fff is Xbim.Ifc4.PresentationAppearanceResource.IfcSurfaceStyleRendering yy) 
+                                    if (surfaceStyleItem is Xbim.Ifc4.PresentationAppearanceResource.IfcSurfaceStyleRendering rendering) 
                                     {
                                         try
                                         {
-                                            color.Add(new GH_Colour(System.Drawing.Color.FromArgb(Convert.ToInt32((1 - (double)(yy.Transparency ?? 0)) * 255), Convert.ToInt32((yy.SurfaceColour.Red * 255)), Convert.ToInt32((yy.SurfaceColour.Green * 255)), Convert.ToInt32((yy.SurfaceColour.Blue * 255)))));
+                                            color.Add(new GH_Colour(System.Drawing.Color.FromArgb(Convert.ToInt32((1 - (double)(rendering.Transparency ?? 0)) * 255), Convert.ToInt32((rendering.SurfaceColour.Red * 255)), Convert.ToInt32((rendering.SurfaceColour.Green * 255)), Convert.ToInt32((rendering.SurfaceColour.Blue * 255)))));
                                         }
                                         catch 
                                         { 
