@@ -1361,11 +1361,11 @@ namespace EndPoints.Engine
             {
                 if (point.Count() == 2)
                 {
-                    return new Tuple<double, double, double>((double)(double)point.ElementAt(0), (double)(double)point.ElementAt(1), 0);
+                    return new Tuple<double, double, double>((double)point.ElementAt(0), (double)point.ElementAt(1), 0);
                 }
                 else if (point.Count() == 3)
                 {
-                    return new Tuple<double, double, double>((double)(double)point.ElementAt(0), (double)(double)point.ElementAt(1), (double)(double)point.ElementAt(2));
+                    return new Tuple<double, double, double>((double)point.ElementAt(0), (double)point.ElementAt(1), (double)point.ElementAt(2));
                 }
                 else
                 {
@@ -1457,9 +1457,9 @@ namespace EndPoints.Engine
 
                 if (trim1 != null && trim2 != null)
                 {
-                    var mag = (Math.Max((double)(double)trim1, (double)(double)trim2) - Math.Min((double)(double)trim1, (double)(double)trim2));
+                    var mag = (Math.Max((double)trim1, (double)trim2) - Math.Min((double)trim1, (double)trim2));
 
-                    return new Line(new Point3d(point.Item1, point.Item2, point.Item3) + new Vector3d(locAx.Item1, locAx.Item2, locAx.Item3) * Math.Min((double)(double)trim1, (double)(double)trim2), new Vector3d(locAx.Item1, locAx.Item2, locAx.Item3) * mag);
+                    return new Line(new Point3d(point.Item1, point.Item2, point.Item3) + new Vector3d(locAx.Item1, locAx.Item2, locAx.Item3) * Math.Min((double)trim1, (double)trim2), new Vector3d(locAx.Item1, locAx.Item2, locAx.Item3) * mag);
                 }
                 else
                 {
