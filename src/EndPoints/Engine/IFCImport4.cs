@@ -1576,8 +1576,6 @@ namespace EndPoints.Engine
             {
                 Xbim.Ifc4.ProfileResource.IfcRectangleProfileDef rectangleProf = sweptArea as Xbim.Ifc4.ProfileResource.IfcRectangleProfileDef;
 
-                System.Tuple<double, double, double> rectanglePosition = GetPositionPoint(rectangleProf.Position.Location);
-                System.Tuple<double, double, double> rectangleReferenceDirection = GetDirection(rectangleProf.Position.RefDirection);
                 double rectangleDimensionX = (double)(rectangleProf.XDim.Value);
                 double rectangleDimensionY = (double)(rectangleProf.YDim.Value);
 
@@ -1590,8 +1588,6 @@ namespace EndPoints.Engine
             {
                 Xbim.Ifc4.ProfileResource.IfcCircleProfileDef circleProf = sweptArea as Xbim.Ifc4.ProfileResource.IfcCircleProfileDef;
 
-                System.Tuple<double, double, double> circlePosition = GetPositionPoint(circleProf.Position.Location);
-                System.Tuple<double, double, double> circleReferenceDirection = GetDirection(circleProf.Position.RefDirection);
                 double circleRadius = (double)(circleProf.Radius.Value);
 
                 Plane circlePlane = GetPositionFromAxisPlacement(circleProf.Position);
@@ -1823,8 +1819,6 @@ namespace EndPoints.Engine
             {
                 Xbim.Ifc4.ProfileResource.IfcRectangleProfileDef rectangleProf = sweptArea as Xbim.Ifc4.ProfileResource.IfcRectangleProfileDef;
 
-                System.Tuple<double, double, double> rectanglePosition = GetPositionPoint(rectangleProf.Position.Location);
-                System.Tuple<double, double, double> rectangleReferenceDirection = GetDirection(rectangleProf.Position.RefDirection);
                 double rectangleDimensionX = (double)(rectangleProf.XDim.Value);
                 double rectangleDimensionY = (double)(rectangleProf.YDim.Value);
 
@@ -1837,8 +1831,6 @@ namespace EndPoints.Engine
             {
                 Xbim.Ifc4.ProfileResource.IfcCircleProfileDef circleProf = sweptArea as Xbim.Ifc4.ProfileResource.IfcCircleProfileDef;
 
-                System.Tuple<double, double, double> circlePosition = GetPositionPoint(circleProf.Position.Location);
-                System.Tuple<double, double, double> circleReferenceDirection = GetDirection(circleProf.Position.RefDirection);
                 double circleRadius = (double)(circleProf.Radius.Value);
 
                 Plane circlePlane = GetPositionFromAxisPlacement(circleProf.Position);

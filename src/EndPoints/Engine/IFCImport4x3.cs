@@ -942,12 +942,10 @@ namespace EndPoints.Engine
                     else if ((profileDefinition as IfcRectangleProfileDef) != null)
                     {
                         IfcRectangleProfileDef rectangleProfileDef = (profileDefinition as IfcRectangleProfileDef);
-                        var rectPosPoint = GetPositionPoint((rectangleProfileDef.Position.Location as IfcCartesianPoint));
-                        var rectPosRef = GetDirection(rectangleProfileDef.Position.RefDirection);
                         var rectPosXDim = (double)rectangleProfileDef.XDim;
                         var rectPosYDim = (double)rectangleProfileDef.YDim;
 
-                        var pl = new Plane(new Point3d(rectPosPoint.Item1, rectPosPoint.Item2, rectPosPoint.Item3), new Vector3d(rectPosRef.Item1, rectPosRef.Item2, rectPosRef.Item3), new Vector3d(-rectPosRef.Item2, rectPosRef.Item1, rectPosRef.Item3));
+                        var pl = GetPositionFromAxisPlacement(rectangleProfileDef.Position);
                         var xInt = new Interval(-rectPosXDim / 2, rectPosXDim / 2);
                         var yInt = new Interval(-rectPosYDim / 2, rectPosYDim / 2);
 
@@ -957,11 +955,9 @@ namespace EndPoints.Engine
                     else if ((profileDefinition as IfcCircleProfileDef) != null)
                     {
                         IfcCircleProfileDef circleProfileDef = (profileDefinition as IfcCircleProfileDef);
-                        var cirPosPoint = GetPositionPoint((circleProfileDef.Position.Location as IfcCartesianPoint));
-                        var cirPosRef = GetDirection(circleProfileDef.Position.RefDirection);
                         var cirPosRadius = (double)circleProfileDef.Radius;
 
-                        var pl = new Plane(new Point3d(cirPosPoint.Item1, cirPosPoint.Item2, cirPosPoint.Item3), new Vector3d(cirPosRef.Item1, cirPosRef.Item2, cirPosRef.Item3), new Vector3d(-cirPosRef.Item2, cirPosRef.Item1, cirPosRef.Item3));
+                        var pl = GetPositionFromAxisPlacement(circleProfileDef.Position);
 
                         outerCurves.Add(new Circle(pl, cirPosRadius).ToNurbsCurve());
                     }
@@ -1967,12 +1963,10 @@ namespace EndPoints.Engine
             else if ((profileDefinition as IfcRectangleProfileDef) != null)
             {
                 IfcRectangleProfileDef rectangleProfileDef = (profileDefinition as IfcRectangleProfileDef);
-                var rectPosPoint = GetPositionPoint((rectangleProfileDef.Position.Location as IfcCartesianPoint));
-                var rectPosRef = GetDirection(rectangleProfileDef.Position.RefDirection);
                 double rectPosXDim = (double)rectangleProfileDef.XDim;
                 double rectPosYDim = (double)rectangleProfileDef.YDim;
 
-                var pl = new Plane(new Point3d(rectPosPoint.Item1, rectPosPoint.Item2, rectPosPoint.Item3), new Vector3d(rectPosRef.Item1, rectPosRef.Item2, rectPosRef.Item3), new Vector3d(-rectPosRef.Item2, rectPosRef.Item1, rectPosRef.Item3));
+                var pl = GetPositionFromAxisPlacement(rectangleProfileDef.Position);
                 var xInt = new Interval(-rectPosXDim / 2, rectPosXDim / 2);
                 var yInt = new Interval(-rectPosYDim / 2, rectPosYDim / 2);
 
@@ -1982,11 +1976,9 @@ namespace EndPoints.Engine
             else if ((profileDefinition as IfcCircleProfileDef) != null)
             {
                 IfcCircleProfileDef circleProfileDef = (profileDefinition as IfcCircleProfileDef);
-                var cirPosPoint = GetPositionPoint((circleProfileDef.Position.Location as IfcCartesianPoint));
-                var cirPosRef = GetDirection(circleProfileDef.Position.RefDirection);
                 var cirPosRadius = (double)circleProfileDef.Radius;
 
-                var pl = new Plane(new Point3d(cirPosPoint.Item1, cirPosPoint.Item2, cirPosPoint.Item3), new Vector3d(cirPosRef.Item1, cirPosRef.Item2, cirPosRef.Item3), new Vector3d(-cirPosRef.Item2, cirPosRef.Item1, cirPosRef.Item3));
+                var pl = GetPositionFromAxisPlacement(circleProfileDef.Position);
 
                 outerCurves.Add(new Circle(pl, cirPosRadius).ToNurbsCurve());
             }
