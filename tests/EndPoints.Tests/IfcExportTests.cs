@@ -256,6 +256,11 @@ namespace EndPoints.Tests
             Assert.Equal(2, old._ElementsColor.Count);
             Assert.Equal(new[] { "IfcLabel|Supplier|Acme" }, Assert.Single(old._AssemblyUDAs, p => p.Key == "EP_Assembly").Value.Select(u => string.Join("|", u)));
             Assert.Contains("a.ElementAssembly {0} IFCElemAssembly {_AssemblyName=Railing R1, _AssemblyGroup=Railings,", d.Print());
+
+            // a facility type other than building keeps its type when no facility part is named
+            Definition road = Definition.Parse("r = IFCElementAssembly\nr.FacilityType = Road\nr.Geometry = box 0 0 0 1 1 1");
+            road.Solve();
+            Assert.Equal(Common.Enumerations.IfcFacilities.road, ((IFCElemAssembly)Assert.Single(road.Output("r", "ElementAssembly")))._FacilityType);
         }
     }
 }

@@ -162,9 +162,9 @@ namespace EndPoints.GHComponents
                             }
                         case Common.Enumerations.IfcFacilities.bridge:
                             {
+                                ifcElementAssembly._FacilityType = facilityType;
                                 if (ghTree_facilityPart != null && ghTree_facilityPart.PathExists(ghPath))
                                 {
-                                    ifcElementAssembly._FacilityType = facilityType;
                                     ifcElementAssembly._AssemblyFacilityPartName = ConvertGH.GetString(ghTree_facilityPart.get_DataItem(ghPath, 0));
                                     if (ghTree_facilityPartType != null && ghTree_facilityPartType.PathExists(ghPath))
                                     {
@@ -175,9 +175,9 @@ namespace EndPoints.GHComponents
                             }
                         case Common.Enumerations.IfcFacilities.marine:
                             {
+                                ifcElementAssembly._FacilityType = facilityType;
                                 if (ghTree_facilityPart != null && ghTree_facilityPart.PathExists(ghPath))
                                 {
-                                    ifcElementAssembly._FacilityType = facilityType;
                                     ifcElementAssembly._AssemblyFacilityPartName = ConvertGH.GetString(ghTree_facilityPart.get_DataItem(ghPath, 0));
                                     if (ghTree_facilityPartType != null && ghTree_facilityPartType.PathExists(ghPath))
                                     {
@@ -188,9 +188,9 @@ namespace EndPoints.GHComponents
                             }
                         case Common.Enumerations.IfcFacilities.road:
                             {
+                                ifcElementAssembly._FacilityType = facilityType;
                                 if (ghTree_facilityPart != null && ghTree_facilityPart.PathExists(ghPath))
                                 {
-                                    ifcElementAssembly._FacilityType = facilityType;
                                     ifcElementAssembly._AssemblyFacilityPartName = ConvertGH.GetString(ghTree_facilityPart.get_DataItem(ghPath, 0));
                                     if (ghTree_facilityPartType != null && ghTree_facilityPartType.PathExists(ghPath))
                                     {
@@ -201,9 +201,9 @@ namespace EndPoints.GHComponents
                             }
                         case Common.Enumerations.IfcFacilities.railway:
                             {
+                                ifcElementAssembly._FacilityType = facilityType;
                                 if (ghTree_facilityPart != null && ghTree_facilityPart.PathExists(ghPath))
                                 {
-                                    ifcElementAssembly._FacilityType = facilityType;
                                     ifcElementAssembly._AssemblyFacilityPartName = ConvertGH.GetString(ghTree_facilityPart.get_DataItem(ghPath, 0));
                                     if (ghTree_facilityPartType != null && ghTree_facilityPartType.PathExists(ghPath))
                                     {
